@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/* 
+ * 用户限时信息
+ * 
+ */
+public class UserLimitData : UserLimitDataBase
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/* 
+ * 比武条件
+ */
+public class UserMusouConditionData : UserMusouConditionDataBase
+{
+}

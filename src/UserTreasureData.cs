@@ -1,0 +1,6 @@
+/* 
+ * 宝图
+ */
+public class UserTreasureData : UserTreasureDataBase
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/* 
+*竞技用户重玩
+*
+*/
+public class ZombieData : ZombieDataBase
+{ 
+}
