@@ -223,12 +223,12 @@ public class DevilItemRender : UITemplate {
 			if(cd >= 0){
 				timeStr = string.Format(Localization.Get("devilStoreNextRefresh"), TimeUtil.FormatTime((int)cd));
 			}
+		}
 
-			// Refreshes the buttons when the status leaves Cost, as it may once the cooldown runs
-			// out.
-			if(itemStatusAddr != itemStatus){
-				SetBtn(itemIndex);
-			}
+		// Refreshes the buttons when the status leaves Cost, as it may once the cooldown runs
+		// out.
+		if(itemStatusAddr != itemStatus){
+			SetBtn(itemIndex);
 		}
 		nextFreeTime.text = timeStr;
 	}

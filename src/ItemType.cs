@@ -1,0 +1,7 @@
+/* 
+ * 收集类型
+ */
+public enum ItemType
+{
+    TMusou
+}

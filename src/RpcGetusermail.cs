@@ -1,0 +1,7 @@
+/* 
+ * 获取邮件：上次获取的时间
+ */
+public class RpcGetusermail
+{
+    public static int preTime;
+}

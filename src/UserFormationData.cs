@@ -1,0 +1,7 @@
+/* 
+ * 用户阵型
+ */
+public class UserFormationData : Data
+{
+    public int musouSkill;
+}
