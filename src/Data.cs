@@ -32,8 +32,6 @@ public class Data
                 continue;
             if (t == typeof(int))
                 f.SetValue(to, v.AsInt);
-            else if (t == typeof(long))
-                f.SetValue(to, long.Parse(v.Value));
             else if (t == typeof(float))
                 f.SetValue(to, v.AsFloat);
             else if (t == typeof(string))

@@ -1,39 +1,10 @@
 /* 
- * 好友
+ * 好友：与师徒同样的玩家信息
  */
-public class UserFriendData : Data, IFriend
+public class UserFriendData : UserSlaveData
 {
-    public int userId;
-    public string name;
-    public int heroId;
-    public int vipLevel;
-    public int totalRecharge;
-    public int godshipLevel;
-
-    #region IFriend implementation
-    public string GetName()
+    public string name
     {
-        return name;
+        get { return userName; }
     }
-    public int GetHeroId()
-    {
-        return heroId;
-    }
-    public int GetVip()
-    {
-        return vipLevel;
-    }
-    public int GetRecharge()
-    {
-        return totalRecharge;
-    }
-    public int GetLevel()
-    {
-        return godshipLevel;
-    }
-    public int GetFriendId()
-    {
-        return userId;
-    }
-    #endregion
 }
