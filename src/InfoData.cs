@@ -35,9 +35,12 @@ public class EquipInfoData : ItemInfoData
 
 public class HeroInfoData : ItemInfoData
 {
+    /// <summary>
+    /// How many of this hero the player has among the heroes.
+    /// </summary>
     public int GetNumber()
     {
-        return GetNumber(UserItemDataBase.CATEGORY_HERO);
+        return Profile.Instance.heroes.FindAll(hero => hero.heroId == id).Count;
     }
 }
 

@@ -172,7 +172,7 @@ public class ZodiacItemRender : UITemplate
 
             ZodiacUI.instance.Refresh();
             // Rebuilds the next page so its button shows if that sign has become current.
-            ZodiacUI.instance.RefreshIndex(curIndex+1);
+            ZodiacUI.instance.RefreshIndex((curIndex+1) % Const.ZODIAC_NUMBER);
             render.Refresh();
 
             // A level that is a multiple of 10 means this page's ten stars are full. The view
