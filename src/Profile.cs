@@ -87,12 +87,13 @@ public class Profile : Data
 
     public void getAward(UserItemData award, bool show)
     {
+        UserItemData held = GetItem(award.itemType, award.itemId);
         if (award.IsGold())
             user.AddGold(award.itemNum);
         else if (award.IsDiamond())
             user.AddCash(award.itemNum);
-        else if (GetItem(award.itemType, award.itemId) != null)
-            GetItem(award.itemType, award.itemId).itemNum += award.itemNum;
+        else if (held != null)
+            held.itemNum += award.itemNum;
         else
             items.Add(UserItemData.CreateFrom(award.itemType, award.itemId, award.itemNum));
 

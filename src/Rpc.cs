@@ -25,10 +25,12 @@ public class Rpc
         yield return null;
         getInfoData = new RpcInfoData();
         getInfoData.SetData(JSONNode.Parse(reply));
-        if (getInfoData.ret == 0 && getInfoData.ua != null)
-            Profile.Instance.ua.SetData(getInfoData.ua);
         if (getInfoData.ret == 0)
+        {
+            if (getInfoData.ua != null)
+                Profile.Instance.ua.SetData(getInfoData.ua);
             Profile.Instance.user.AddCash(-getInfoData.cash);
+        }
     }
 }
 
