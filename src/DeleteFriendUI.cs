@@ -142,8 +142,10 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IForward, IModal {
 		RpcDeletefriend rpc = new RpcDeletefriend(friendsID);
 		yield return CoroutineUtil.Instance.StartCoroutine(rpc.GetRequestEnum());
 
-		// The local list is pruned after the request whatever its result, since the response is
-		// never checked.
+		// The local list is pruned only when the server has deleted them.
+		if(rpc.getInfoData == null || rpc.getInfoData.ret != 0){
+			yield break;
+		}
 		for(int i = 0; i < ltFriendsID.Count; i++){
 			for(int j = 0; j < ltUserFriendsData.Count; j++){
 				if(ltFriendsID[i] == ltUserFriendsData[j].GetFriendId()){

@@ -276,11 +276,11 @@ public class UIZoomButton : UITemplate
 		}
 		if (label2 != null)
 		{
-            TweenAlpha.Begin(label2.gameObject, duration, isPressed && enabledAnim ? 1 : 0);
+            TweenAlpha.Begin(label2.gameObject, duration, isPressed && enabledAnim || selected && label3 == null ? 1 : 0);
 		}
 		if (sprite2 != null)
 		{
-            TweenAlpha.Begin(sprite2.gameObject, duration, isPressed && enabledAnim ? 1 : 0);
+            TweenAlpha.Begin(sprite2.gameObject, duration, isPressed && enabledAnim || selected && sprite3 == null ? 1 : 0);
 		}
 	}
 

@@ -32,7 +32,8 @@ public class UserMasterData : UserMasterDataBase, IFriend
             return;
         for (int i = 0; i < idstr.Length; i++)
         {
-            hasSendIds.Add(int.Parse(idstr[i]));
+            if (idstr[i] != string.Empty)
+                hasSendIds.Add(int.Parse(idstr[i]));
         }
     }
 

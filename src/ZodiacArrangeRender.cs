@@ -38,7 +38,9 @@ public class ZodiacArrangeRender : UITemplate
 
             for (int i = 0; i < Const.ZODIAC_PHASE; i++)
             {
-                TipsHandler hanlder = stars.items[i].AddComponent<TipsHandler>();
+                TipsHandler hanlder = stars.items[i].GetComponent<TipsHandler>();
+                if (hanlder == null)
+                    hanlder = stars.items[i].AddComponent<TipsHandler>();
                 string msg = ZodiacInfoData.GetZodiacDesc(basec + i + 1);
                 hanlder.SetItemDes(msg);
                 SetStarColor(stars.items[i], ZodiacUI.instance.GetStatus(basec + i + 1));

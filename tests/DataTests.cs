@@ -224,7 +224,7 @@ public class ShopAndFriendDataTests
 		TestGame.Frames(60);
 		var g = UserLimitGoodsData.createFrom(StaticData.Instance.GoodsInfoDataDictionary[2]);
 		Assert.Equal("2|1|0|1797163202", string.Join("|", g.goodsId, g.limitType, g.number, g.lastModify));
-		string j = """{"userName":"Selene","heroId":2,"vipLevel":3,"totalRecharge":600,"godshipLevel":35,"userId":2051,"awards":"1,,3","sendAwards":"4,5"}""";
+		string j = """{"userName":"Selene","heroId":2,"vipLevel":3,"totalRecharge":600,"godshipLevel":35,"userId":2051,"awards":"1,,3","sendAwards":"4,,5,"}""";
 		var ms = new UserMasterData();
 		var e = new UserMasterData();
 		var sl = new UserSlaveData();

@@ -36,6 +36,8 @@ public class WidgetTests
 		Assert.Equal(1, light.alpha);
 		Assert.False(b.sprite.enabled);
 		Engine.Press(b.gameObject, false);
+		Frames(10);
+		Assert.Equal(1, light.alpha);
 		Assert.Empty(Main.instance.GetComponent<AudioSource>().played);
 		GameObject go = new GameObject("B");
 		UISprite[] s = new UISprite[3];
