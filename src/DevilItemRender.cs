@@ -97,24 +97,24 @@ public class DevilItemRender : UITemplate {
     /// </summary>
     private void SetBtn(int index)
     {
-        DevilItemStatus itemStatusAddr = Profile.Instance.userDevilStore.GetDevilItemStatus(index);
-        itemStatus = itemStatusAddr;
+        DevilItemStatus status = Profile.Instance.userDevilStore.GetDevilItemStatus(index);
+        itemStatus = status;
 
-        got.enabled = itemStatusAddr == DevilItemStatus.Got;
+        got.enabled = status == DevilItemStatus.Got;
 
-        getAward.gameObject.SetActive(itemStatusAddr == DevilItemStatus.Receiving);
-        freeEnhance.gameObject.SetActive(itemStatusAddr == DevilItemStatus.Free);
-        costEnhance1.gameObject.SetActive(itemStatusAddr == DevilItemStatus.Cost);
-        costEnhance2.gameObject.SetActive(itemStatusAddr == DevilItemStatus.Cost);
+        getAward.gameObject.SetActive(status == DevilItemStatus.Receiving);
+        freeEnhance.gameObject.SetActive(status == DevilItemStatus.Free);
+        costEnhance1.gameObject.SetActive(status == DevilItemStatus.Cost);
+        costEnhance2.gameObject.SetActive(status == DevilItemStatus.Cost);
 
-        if (itemStatusAddr == DevilItemStatus.Cost)
+        if (status == DevilItemStatus.Cost)
         {
-            DevilStoreInfoData storeInfoAddr = Profile.Instance.userDevilStore.GetDevilItemInfo(index);
+            DevilStoreInfoData storeInfo = Profile.Instance.userDevilStore.GetDevilItemInfo(index);
             CostInfoData diamondCost = StaticData.Instance.CostInfoDataDictionary[UserDevilStoreDataBase.PROGRESS_2_COST];
             CostInfoData goldCost = StaticData.Instance.CostInfoDataDictionary[UserDevilStoreDataBase.PROGRESS_1_COST];
             // buyType 2 prices in diamonds, anything else in coins; the second button always costs
             // ten steps, for example a cost of 5 shows 50.
-            if (storeInfoAddr.buyType == 2)
+            if (storeInfo.buyType == UserItemDataBase.USER_CASH)
             {
                 costEnhance1Text.text = Util.TranslateWildcard(
                     string.Format(Localization.Get("devilDiamondCost"), diamondCost.costNum, 1));
@@ -135,12 +135,12 @@ public class DevilItemRender : UITemplate {
     /// </summary>
     private UserItemData GetCost(int index)
     {
-        DevilStoreInfoData storeInfoAddr = Profile.Instance.userDevilStore.GetDevilItemInfo(index);
+        DevilStoreInfoData storeInfo = Profile.Instance.userDevilStore.GetDevilItemInfo(index);
         CostInfoData diamondCost = StaticData.Instance.CostInfoDataDictionary[UserDevilStoreDataBase.PROGRESS_2_COST];
         CostInfoData goldCost = StaticData.Instance.CostInfoDataDictionary[UserDevilStoreDataBase.PROGRESS_1_COST];
         UserItemData cost = new UserItemData();
         cost.itemType = UserItemDataBase.CATEGORY_USER;
-        if (storeInfoAddr.buyType == 2)
+        if (storeInfo.buyType == UserItemDataBase.USER_CASH)
         {
             cost.itemId = UserItemDataBase.USER_CASH;
             cost.itemNum = diamondCost.costNum;
@@ -157,21 +157,21 @@ public class DevilItemRender : UITemplate {
     {
 
         UserDevilStoreData devilStoreData = Profile.Instance.userDevilStore;
-        DevilStoreInfoData storeInfoAddr = devilStoreData.GetDevilItemInfo(index);
+        DevilStoreInfoData storeInfo = devilStoreData.GetDevilItemInfo(index);
         UserItemData userItem = new UserItemData();
-        userItem.itemType = storeInfoAddr.itemType;
-        userItem.itemId = storeInfoAddr.itemId;
-        userItem.itemNum = storeInfoAddr.itemNum;
+        userItem.itemType = storeInfo.itemType;
+        userItem.itemId = storeInfo.itemId;
+        userItem.itemNum = storeInfo.itemNum;
         itemRender.data = userItem;
 
         itemName.text = userItem.GetName();
         tipsHandler.SetTypeBaseOnUserItem(userItem);
 
-        int max = storeInfoAddr.price;
+        int max = storeInfo.price;
         int val = devilStoreData.GetDevilItemProgress(index);
         curProgress = targetProgress = val;
         // Example: progress 30 of price 120 fills the bar to 0.25; reaching the price shows "Max".
-        float percent = (float)val / (float)max;
+        float percent = (float)val / max;
         if (val < max)
         {
             labelProgressNum.text = val.ToString() + "/" + max.ToString();
@@ -186,8 +186,6 @@ public class DevilItemRender : UITemplate {
     }
 	public void SetIndex(int index){
 		
-		UserDevilStoreData devilStoreData = Profile.Instance.userDevilStore;
-		DevilStoreInfoData diInfo = devilStoreData.GetDevilItemInfo(index);
 		itemIndex = index;
 		SetBtn(index);
 		SetItemInfo(index);
@@ -215,9 +213,9 @@ public class DevilItemRender : UITemplate {
 
 		float cd = 0;
 
-		DevilItemStatus itemStatusAddr = Profile.Instance.userDevilStore.GetDevilItemStatus(itemIndex);
-		String timeStr = string.Empty;
-		if(itemStatusAddr == DevilItemStatus.Cost){
+		DevilItemStatus status = Profile.Instance.userDevilStore.GetDevilItemStatus(itemIndex);
+		string timeStr = string.Empty;
+		if(status == DevilItemStatus.Cost){
 
 			cd = Profile.Instance.userDevilStore.GetDevilItemCD(itemIndex);
 			if(cd >= 0){
@@ -227,7 +225,7 @@ public class DevilItemRender : UITemplate {
 
 		// Refreshes the buttons when the status leaves Cost, as it may once the cooldown runs
 		// out.
-		if(itemStatusAddr != itemStatus){
+		if(status != itemStatus){
 			SetBtn(itemIndex);
 		}
 		nextFreeTime.text = timeStr;
@@ -332,9 +330,9 @@ public class DevilItemRender : UITemplate {
 			targetProgress = Profile.Instance.userDevilStore.GetDevilItemProgress(this.itemIndex);
 
 			UserDevilStoreData devilStoreData = Profile.Instance.userDevilStore;
-			DevilStoreInfoData storeInfoAddr = devilStoreData.GetDevilItemInfo(this.itemIndex);
+			DevilStoreInfoData storeInfo = devilStoreData.GetDevilItemInfo(this.itemIndex);
 
-			if(storeInfoAddr.buyType == UserItemDataBase.USER_GOLD){
+			if(storeInfo.buyType == UserItemDataBase.USER_GOLD){
 				CostInfoData cost = StaticData.Instance.CostInfoDataDictionary[UserDevilStoreDataBase.PROGRESS_1_COST];
                 Profile.Instance.user.AddGold(-1 * number * cost.costNum);
 			}else{

@@ -147,7 +147,7 @@ public class DevilStoreUI : BaseDevilStoreUI, IPushPanel {
 
 			content = Localization.Get("devilStoreDes");
 
-			ui.Init(btnDes.GetComponent<UnityEngine.BoxCollider>(), content, border, middleRegionMax, labelWidth);
+			ui.Init(btnDes.GetComponent<BoxCollider>(), content, border, middleRegionMax, labelWidth);
 		}
 
 	}
@@ -181,7 +181,7 @@ public class DevilStoreUI : BaseDevilStoreUI, IPushPanel {
 
             // Starts each slot's flip 0.2 s after the previous one; the 0.4 s wait lets the last
             // flip finish before the header text updates.
-            yield  return  Main.instance.StartCoroutine(SetGoodsInfo2());
+            yield return Main.instance.StartCoroutine(RefreshGoodsInTurn());
             yield return new WaitForSeconds(0.4f);
             SetUserInfo();
         }
@@ -189,20 +189,17 @@ public class DevilStoreUI : BaseDevilStoreUI, IPushPanel {
 		processing = false;
 	}
 
-	private void SetGoodsInfo1(){
+	private void RefreshGoodsAtOnce(){
 
-		int index = 0;
 		foreach(GameObject go in items.items){
 			
 			DevilItemRender render = go.GetComponent<DevilItemRender>();
 			if(render){
                 Main.instance.StartCoroutine(render.RefreshItem());
 			}
-			index ++;
 		}
 	}
-	private IEnumerator SetGoodsInfo2(){
-		int index = 0;
+	private IEnumerator RefreshGoodsInTurn(){
 		foreach(GameObject go in items.items){
 			
 			DevilItemRender render = go.GetComponent<DevilItemRender>();
@@ -210,7 +207,6 @@ public class DevilStoreUI : BaseDevilStoreUI, IPushPanel {
 				Main.instance.StartCoroutine(render.RefreshItem());
 			}
 			yield return new WaitForSeconds(0.2f);
-			index ++;
 		}
 	}
 }

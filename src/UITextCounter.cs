@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UITextCounter : UnityEngine.MonoBehaviour
+public class UITextCounter : MonoBehaviour
 {
 	public string prefix = "{0}";
 	public float speed = 5;
