@@ -12,7 +12,6 @@ public class ZodiacArrangeRender : UITemplate
 
     protected override void Initialite()
     {
-        Transform t = transform;
         base.Initialite();
     }
 
@@ -29,20 +28,19 @@ public class ZodiacArrangeRender : UITemplate
         if (render != null)
         {
             int level = Profile.Instance.ua.zodiacLevel;
-            int cindex = ZodiacInfoData.GetZodiacIndex(level);
             int stage = ZodiacInfoData.GetZodiacStage(level);
             int cur = (int)render.data;
             // Twelve pages of ten stars give 120 levels per stage. Example: stage 1, page 3 gives
             // 150, so the stars are levels 151 to 160.
-            int basec = stage * 120 + cur * 10;
+            int basec = stage * 120 + cur * Const.ZODIAC_PHASE;
 
             for (int i = 0; i < Const.ZODIAC_PHASE; i++)
             {
-                TipsHandler hanlder = stars.items[i].GetComponent<TipsHandler>();
-                if (hanlder == null)
-                    hanlder = stars.items[i].AddComponent<TipsHandler>();
+                TipsHandler handler = stars.items[i].GetComponent<TipsHandler>();
+                if (handler == null)
+                    handler = stars.items[i].AddComponent<TipsHandler>();
                 string msg = ZodiacInfoData.GetZodiacDesc(basec + i + 1);
-                hanlder.SetItemDes(msg);
+                handler.SetItemDes(msg);
                 SetStarColor(stars.items[i], ZodiacUI.instance.GetStatus(basec + i + 1));
             }
         }        

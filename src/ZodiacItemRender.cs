@@ -66,11 +66,7 @@ public class ZodiacItemRender : UITemplate
         if (arrange != null)
             GameObject.DestroyImmediate(arrange);
 
-        int level = Profile.Instance.ua.zodiacLevel;
-        int cindex = ZodiacInfoData.GetZodiacIndex(level);
-        int stage = ZodiacInfoData.GetZodiacStage(level);        
         int cur = (int)data;
-        int basec = stage * 120 + cur * 10;
         
         tips.text = cur.ToString();
 
@@ -86,7 +82,6 @@ public class ZodiacItemRender : UITemplate
     {
         int level = Profile.Instance.ua.zodiacLevel;
         int cindex = ZodiacInfoData.GetZodiacIndex(level);
-        int stage = ZodiacInfoData.GetZodiacStage(level);
         int cur = (int)data;
 
         bool active = Profile.Instance.ua.IsZodiacActive();
@@ -150,9 +145,9 @@ public class ZodiacItemRender : UITemplate
     IEnumerator ActiveCoroutine()
     {
         RpcZodiaclevelup levelUp = new RpcZodiaclevelup();
-        // Read before the request. Star i on a page stands for level basec+i+1, so Last_Level % 10
-        // is the star just lit. Example: 23 to 24 lights star 3 on page 2.
-        int Last_Level = Profile.Instance.ua.zodiacLevel;
+        // Read before the request. Star i on a page stands for level basec+i+1 (ZodiacArrangeRender),
+        // so lastLevel % 10 is the star just lit. Example: 23 to 24 lights star 3 on page 2.
+        int lastLevel = Profile.Instance.ua.zodiacLevel;
 
         yield return Main.instance.StartCoroutine(levelUp.GetRequestEnum());
         // On failure nothing changes on screen, but processing is still cleared below.
@@ -161,10 +156,10 @@ public class ZodiacItemRender : UITemplate
             int curIndex = (int)data;
 
             ZodiacArrangeRender render = arrange.GetComponent<ZodiacArrangeRender>();
-            ParticlesCtrl particle1 = ParticleObjMgr.Instance.CreateParticleCtrl("Prefabs/Effect/UIEffects/UI_xingzuo", true);
-            Transform t = render.stars.items[Last_Level % 10].transform;
-            particle1.AddToUI(t);
-            particle1.Play(0f);
+            ParticlesCtrl particle = ParticleObjMgr.Instance.CreateParticleCtrl("Prefabs/Effect/UIEffects/UI_xingzuo", true);
+            Transform t = render.stars.items[lastLevel % Const.ZODIAC_PHASE].transform;
+            particle.AddToUI(t);
+            particle.Play(0f);
             SetBtn();
 
             // Gives the effect one second before the page is rebuilt and maybe scrolled away.
@@ -177,9 +172,9 @@ public class ZodiacItemRender : UITemplate
 
             // A level that is a multiple of 10 means this page's ten stars are full. The view
             // moves to the next page and wraps from the last page to the first.
-            if (Profile.Instance.ua.zodiacLevel % 10 == 0)
+            if (Profile.Instance.ua.zodiacLevel % Const.ZODIAC_PHASE == 0)
             {
-                if (curIndex < 11)
+                if (curIndex < Const.ZODIAC_NUMBER - 1)
                 {
                     ZodiacUI.instance.GoToIndex(curIndex + 1);
                 }

@@ -13,7 +13,7 @@ public class ZodiacUI : BaseZodiacUI, IPushPanel
     public List<GameObject> cells = new List<GameObject>();
 
     //记录的时间
-    private int lastAviableTime;
+    private int lastAvailableTime;
     /// <summary>
     /// Values last written to the CD label, so the label is rebuilt only when one of them changes.
     /// </summary>
@@ -126,27 +126,26 @@ public class ZodiacUI : BaseZodiacUI, IPushPanel
         zodiacList.setData(curlist, true);
 
         int level = Profile.Instance.ua.zodiacLevel;
-        int zstage = ZodiacInfoData.GetZodiacIndex(level);
-        zodiacList.gotoData(curlist[zstage]);
+        int cindex = ZodiacInfoData.GetZodiacIndex(level);
+        zodiacList.gotoData(curlist[cindex]);
     }
 
     void SetCDInfo()
     {
-        int level = Profile.Instance.ua.zodiacLevel;
         int maxCD = VipInfoData.GetZodiacCD(Profile.Instance.user.vipLevel);
-        int curAviableTime = Profile.Instance.ua.GetRecoverTime();
+        int curAvailableTime = Profile.Instance.ua.GetRecoverTime();
         // Redrawn only when the remaining time or the VIP-based maximum changes.
-        if (curAviableTime != lastAviableTime || maxCD != lastCDTime)
+        if (curAvailableTime != lastAvailableTime || maxCD != lastCDTime)
         {
             if (Profile.Instance.ua.IsZodiacActive())
             {
-                cDValue.text = string.Format(Localization.Get("ZodiacCD2"), TimeUtil.FormatTime(curAviableTime), TimeUtil.FormatTime(maxCD));
+                cDValue.text = string.Format(Localization.Get("ZodiacCD2"), TimeUtil.FormatTime(curAvailableTime), TimeUtil.FormatTime(maxCD));
             }
             else
             {
-                cDValue.text = string.Format(Localization.Get("ZodiacCD1"), TimeUtil.FormatTime(curAviableTime), TimeUtil.FormatTime(maxCD));
+                cDValue.text = string.Format(Localization.Get("ZodiacCD1"), TimeUtil.FormatTime(curAvailableTime), TimeUtil.FormatTime(maxCD));
             }
-            lastAviableTime = curAviableTime;
+            lastAvailableTime = curAvailableTime;
             lastCDTime = maxCD;
         }
     }
@@ -163,10 +162,10 @@ public class ZodiacUI : BaseZodiacUI, IPushPanel
         curspirit = data == null ? 0 : data.astralspirit;
         requireValue.text = curspirit.ToString();
 
-        int zstage = ZodiacInfoData.GetZodiacIndex(level);
-        int sindex = ZodiacInfoData.GetZodiacStage(level);
+        int cindex = ZodiacInfoData.GetZodiacIndex(level);
+        int stage = ZodiacInfoData.GetZodiacStage(level);
 
-        name.text = Localization.Get("Zodiac" + zstage) + ":" + string.Format(Localization.Get("ZodiacStageDesc"), Localization.Get("ZodiacStage" + sindex));
+        name.text = Localization.Get("Zodiac" + cindex) + ":" + string.Format(Localization.Get("ZodiacStageDesc"), Localization.Get("ZodiacStage" + stage));
         propertyValue.text = ZodiacInfoData.GetZodiacDesc(level);
     }
 
@@ -224,7 +223,7 @@ public class ZodiacUI : BaseZodiacUI, IPushPanel
         {
             int index = GetCurIndex();
             // Excludes -1 so the arrow does nothing while no page is centred.
-            if (index < 11 && index != -1)
+            if (index < Const.ZODIAC_NUMBER - 1 && index != -1)
             {
                 zodiacList.gotoData(curlist[index + 1]);
             }
@@ -237,21 +236,21 @@ public class ZodiacUI : BaseZodiacUI, IPushPanel
             string str = string.Empty;
             int height = 277;
             int width = 490;
-            int cellHeigh = 450;
+            int labelWidth = 450;
 
             str = Localization.Get("adventure_des_train");
 
-            window.Init(btnDes.GetComponent<BoxCollider>(), str, width, height, cellHeigh);
+            window.Init(btnDes.GetComponent<BoxCollider>(), str, width, height, labelWidth);
         }
         //一键定位按钮
         else if (gameObj == btnRePos.gameObject)
         {
             int index = GetCurIndex();
-            int zstage = ZodiacInfoData.GetZodiacIndex(Profile.Instance.ua.zodiacLevel);
+            int cindex = ZodiacInfoData.GetZodiacIndex(Profile.Instance.ua.zodiacLevel);
             // Jumps only when a page is centred and it is not the current sign's page.
-            if (index >= 0 && zstage != index)
+            if (index >= 0 && cindex != index)
             {
-                zodiacList.gotoData(curlist[zstage]);
+                zodiacList.gotoData(curlist[cindex]);
             }
         }
     }
