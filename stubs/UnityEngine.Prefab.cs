@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's assets: Resources.Load of text assets and of prefabs, which are
-// plain-text views (`Path/Under/Root: Comp1 Comp2(field=value, field=Child/Path)`, see DESIGN.md).
+// plain-text views (`Path/Under/Root: Comp1 Comp2(field=value, field=Child/Path)`).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
