@@ -15,13 +15,13 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IForward, IModal {
 	/// 0 sorts by godshipLevel, 1 by vipLevel, 2 by name; the other two keys break ties in a fixed
 	/// order. The label shows the mode the next press will use, not the one already applied.
 	/// </summary>
-	private int btnFlag = 1;		// 按等级0/贵族等级1/名称排序2
+	private int sortMode = 1;		// 按等级0/贵族等级1/名称排序2
 
 	protected override void Initialite(){
 		base.Initialite();
 		instance = this;
 		friendsList.onContentClick = OnContentClick;
-		switch(btnFlag){
+		switch(sortMode){
 			case 0:
 				sortBtnLabel.text = Localization.Get("friendUI_deleteSortFriend_level");
 				break;
@@ -44,9 +44,9 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IForward, IModal {
 			// Sorts with the current mode before advancing it, so the label set below names the
 			// following mode.
 			SortDeleteFriends();
-			btnFlag += 1;
-			btnFlag %= 3;
-			switch(btnFlag){
+			sortMode += 1;
+			sortMode %= 3;
+			switch(sortMode){
 				case 0:
 					sortBtnLabel.text = Localization.Get("friendUI_deleteSortFriend_level");
 					break;
@@ -94,7 +94,7 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IForward, IModal {
 	/// with the device locale.
 	/// </summary>
 	private int sortFriendList(UserFriendData friend1, UserFriendData friend2){
-		if(btnFlag % 3 == 0){
+		if(sortMode % 3 == 0){
 			if(friend1.godshipLevel.CompareTo(friend2.godshipLevel) == 0){
 				if(friend1.vipLevel.CompareTo(friend2.vipLevel) == 0){
 					return friend1.name.CompareTo(friend2.name);
@@ -102,7 +102,7 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IForward, IModal {
 				return friend1.vipLevel.CompareTo(friend2.vipLevel);
 			}
 			return friend1.godshipLevel.CompareTo(friend2.godshipLevel);
-		}else if(btnFlag % 3 == 1){
+		}else if(sortMode % 3 == 1){
 			if(friend1.vipLevel.CompareTo(friend2.vipLevel) == 0){
 				if(friend1.godshipLevel.CompareTo(friend2.godshipLevel) == 0){
 					return friend1.name.CompareTo(friend2.name);

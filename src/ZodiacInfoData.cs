@@ -49,7 +49,7 @@ public class ZodiacInfoData : ZodiacInfoDataBase
         zodiac.windImp = 
         zodiac.windRes = 
         zodiac.waterImp = 
-        zodiac.windRes = 0;
+        zodiac.waterRes = 0;
         return zodiac;
     }
 
